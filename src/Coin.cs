@@ -143,9 +143,9 @@ public class Coin : MonoBehaviour
         }
         else
         {
-            // After n hits the sprite at index n-1 is shown, so hitSprites needs at least
-            // maxHits-1 entries.
-            fragManager.LoadSprites(timesHit - 1); // load the array where we last left off in hits.
+            // After n hits the sprite at index n is shown (index 0 is the undamaged sprite), so
+            // hitSprites needs maxHits entries.
+            fragManager.LoadSprites(timesHit); // load the array where we last left off in hits.
         }
     }
 

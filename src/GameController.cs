@@ -196,6 +196,29 @@ public class GameController : MonoBehaviour
         totalBalance += deposit;
     }
 
+    /// <summary>
+    /// A run's total takes the first place it beats, highest first; the places below it move down
+    /// one and the fifth drops off. The places last for the session only.
+    /// </summary>
+    public void AddHiScore(int totalScore)
+    {
+        PlayerHiScore[] places = { firstPlace, secondPlace, thirdPlace, fourthPlace, fifthPlace };
+        for (int i = 0; i < places.Length; i++)
+        {
+            if (totalScore > places[i].TotalScore)
+            {
+                System.Array.Copy(places, i, places, i + 1, places.Length - i - 1);
+                places[i] = new PlayerHiScore(null, null, null, null, totalScore);
+                break;
+            }
+        }
+        firstPlace = places[0];
+        secondPlace = places[1];
+        thirdPlace = places[2];
+        fourthPlace = places[3];
+        fifthPlace = places[4];
+    }
+
     // Saves the total balance and the unlock flags to a JSON file.
     public void Save()
     {
@@ -278,8 +301,7 @@ public class GameController : MonoBehaviour
 
     public void Delete()
     {
-        // This targets player.dat, a different file from the player.json that Save and Load use.
-        string filePath = Path.Combine(Application.persistentDataPath, "player.dat");
+        string filePath = Path.Combine(Application.persistentDataPath, "player.json");
         if (File.Exists(filePath))
         {
             File.Delete(filePath);

@@ -277,5 +277,19 @@ public class HiScoreManager : MonoBehaviour
     }
     public void SetupInitials()
     {
+        // The table takes the session's places from GameController; a place with a score shows it
+        // in place of the placeholder.
+        GameController game = FindObjectOfType<GameController>();
+        firstPlace = game.firstPlace;
+        secondPlace = game.secondPlace;
+        thirdPlace = game.thirdPlace;
+        fourthPlace = game.fourthPlace;
+        fifthPlace = game.fifthPlace;
+        PlayerHiScore[] places = { firstPlace, secondPlace, thirdPlace, fourthPlace, fifthPlace };
+        for (int i = 0; i < places.Length; i++)
+        {
+            isUser[i] = places[i].TotalScore > 0;
+            highScores[i] = places[i].TotalScore;
+        }
     }
 }

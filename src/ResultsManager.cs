@@ -195,6 +195,8 @@ public class ResultsManager : MonoBehaviour
         bonustoCalc = (int)(game.score * bonus);
         total = game.score + bonustoCalc;
         totalScore = total;
+        // The total after the bonus takes its place among the session's high scores.
+        game.AddHiScore(totalScore);
     }
 
     private void CalculateMoney()

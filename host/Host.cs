@@ -192,7 +192,7 @@ public static class Host
     }
 
     /// <summary>
-    /// The screen as text: each active object with a Text, SpriteRenderer or Image.
+    /// The screen as text: each active object with a Text, SpriteRenderer, Image or played animation.
     /// </summary>
     static void Show(TextWriter output)
     {
@@ -214,6 +214,12 @@ public static class Host
             else if (sprite != null)
             {
                 line = sprite.sprite?.name + " " + Colour(sprite.color);
+            }
+            // A played animation shows as its state, there being no renderer to show it.
+            Animator animator = go.GetComponent<Animator>();
+            if (animator != null && animator.state != null)
+            {
+                line = (line == null ? "" : line + " ") + "playing " + animator.state;
             }
             if (line != null && go.activeInHierarchy)
             {

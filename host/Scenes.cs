@@ -155,6 +155,7 @@ public static class Scenes
         Managers();
         UnlockManager shop = Make<UnlockManager>("UnlockManager");
         Fill(shop, 4f);
+        shop.BuyText.text = "Buy";
         shop.BuyText.gameObject.AddComponent<Button>();
         shop.currencySign = Make<Image>("currencySign", 3f, 7f).gameObject;
         shop.itemArt = Make<Image>("itemArt", 9f, 6f).gameObject;

@@ -123,14 +123,16 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         static Dictionary<string, (string kind, string value)> prefs;
+        static string loadedFrom;
 
         static string FilePath => Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
 
         static Dictionary<string, (string kind, string value)> Prefs()
         {
-            if (prefs == null)
+            if (prefs == null || loadedFrom != FilePath)
             {
                 prefs = new Dictionary<string, (string, string)>();
+                loadedFrom = FilePath;
                 if (File.Exists(FilePath))
                 {
                     foreach (string line in File.ReadAllLines(FilePath))

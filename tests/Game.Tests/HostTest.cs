@@ -25,6 +25,15 @@ public abstract class HostTest : IDisposable
     protected string SavePath => Path.Combine(dataPath, "player.json");
 
     /// <summary>
+    /// Writes a save as the game's own Save would, for the next start to read.
+    /// </summary>
+    protected void Save(PlayerData data)
+    {
+        Directory.CreateDirectory(dataPath);
+        File.WriteAllText(SavePath, JsonUtility.ToJson(data));
+    }
+
+    /// <summary>
     /// Starts afresh and plays the lines; returns what `show` printed.
     /// </summary>
     protected string Start(string lines = "")
@@ -56,6 +65,8 @@ public abstract class HostTest : IDisposable
     protected static int Count<T>() => PlayerLoop.Objects.FindAll(go => go.GetComponent<T>() != null).Count;
 
     protected static string TextOf(string name) => GameObject.Find(name).GetComponent<UnityEngine.UI.Text>().text;
+
+    protected static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
 
     public void Dispose()
     {

@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -8,7 +7,7 @@ public class StartTests : HostTest
     public void SplashFadesIntoTheMenuAndTheKeptManagersStayOne()
     {
         PlayerPrefsManager.SetDifficulty(3f);
-        File.WriteAllText(SavePath, JsonUtility.ToJson(new PlayerData { totalMoney = 42, p02 = true }));
+        Save(new PlayerData { totalMoney = 42, p02 = true });
         Start("wait 3");
         Assert.Equal("00 Splash", Scene);
         Play("wait 1.5\npress LevelManager.Loadlevel 01b Options\nwait 0.1\npress LevelManager.Loadlevel 01c Shop\nwait 0.1");
@@ -21,5 +20,26 @@ public class StartTests : HostTest
         Assert.Equal(42, game.totalBalance);
         Assert.True(Find<UnlockablesScript>().unlocks[1]);
         Assert.Equal(3f, game.difficultySetting);
+    }
+
+    [Fact]
+    public void PlayShowsTheLoadingImageAndLoadsTheGameASecondLater()
+    {
+        string screen = Start("wait 4.2\npress LoadingImage.GameIsLoading\nwait 0.1\nshow\nwait 0.8");
+        Assert.Contains("LoadingImage", screen);
+        Assert.Equal("01a Start", Scene);
+        Play("wait 0.2");
+        Assert.Equal("02 MainGame", Scene);
+    }
+
+    [Fact]
+    public void OptionsAndShopLoadByNameAndQuitEndsTheProgram()
+    {
+        Start("wait 4.2\npress LevelManager.Loadlevel 01b Options\nwait 0.1");
+        Assert.Equal("01b Options", Scene);
+        Play("press LevelManager.Loadlevel 01c Shop\nwait 0.1");
+        Assert.Equal("01c Shop", Scene);
+        Assert.Empty(Play("press LevelManager.QuitRequest\nshow"));
+        Assert.True(PlayerLoop.quit);
     }
 }

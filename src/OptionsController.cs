@@ -412,10 +412,12 @@ public class OptionsController : MonoBehaviour {
 
     /// <summary>
     /// Setting left before stepping lets Update keep walking over locked skins; ResetBools stops it
-    /// once an unlocked one is found.
+    /// once an unlocked one is found. Each arrow first clears the direction that an earlier walk
+    /// left set, so that it cannot turn this walk around.
     /// </summary>
     public void PaddleLeftArrow()
     {
+        ResetBools();
         if (game.selectedPaddle > 0)
         {
             left = true;
@@ -438,6 +440,7 @@ public class OptionsController : MonoBehaviour {
 
     public void PaddleRightArrow()
     {
+        ResetBools();
         if (game.selectedPaddle < 7)
         {
             right = true;
@@ -460,6 +463,7 @@ public class OptionsController : MonoBehaviour {
 
     public void BallLeftArrow()
     {
+        ResetBools();
         if (game.selectedBall > 0)
         {
             left = true;
@@ -482,6 +486,7 @@ public class OptionsController : MonoBehaviour {
 
     public void BallRightArrow()
     {
+        ResetBools();
         if (game.selectedBall < 7)
         {
             right = true;

@@ -63,8 +63,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            go.kept = true;
+            ((GameObject)target).kept = true;
         }
 
         public static T FindObjectOfType<T>() where T : Object
@@ -112,8 +111,6 @@ namespace UnityEngine
             PlayerLoop.objects.Add(this);
         }
 
-        public GameObject gameObject => this;
-
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value)
@@ -123,12 +120,7 @@ namespace UnityEngine
             if (!wasActive && activeInHierarchy)
             {
                 // The first activation wakes the behaviours of the object and its children.
-                List<Behaviour> sleeping = new List<Behaviour>();
-                foreach (Behaviour b in GetComponentsInChildren<Behaviour>())
-                {
-                    sleeping.Add(b);
-                }
-                PlayerLoop.Awaken(sleeping);
+                PlayerLoop.Awaken(new List<Behaviour>(GetComponentsInChildren<Behaviour>()));
             }
         }
 

@@ -103,12 +103,13 @@ namespace UnityEngine
 
         public static void LoadLevel(string name)
         {
-            if (PlayerLoop.SceneIndex(name) < 0)
+            int index = PlayerLoop.SceneIndex(name);
+            if (index < 0)
             {
                 Debug.LogError("Scene '" + name + "' is not in the build list");
                 return;
             }
-            PlayerLoop.RequestLoad(PlayerLoop.SceneIndex(name));
+            PlayerLoop.RequestLoad(index);
         }
 
         public static void Quit()

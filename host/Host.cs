@@ -148,6 +148,7 @@ public static class Host
 
     /// <summary>
     /// A UI button: a public method of the scene's component of that type, inactive ones included.
+    /// Where the scene wires a Button to the method, the press goes through that Button.
     /// </summary>
     static void Press(string target, string argument)
     {
@@ -164,6 +165,12 @@ public static class Host
                 if (method == null)
                 {
                     Debug.LogError("No such method: " + target);
+                    return;
+                }
+                Button button = PlayerLoop.Objects.Find(b => b.GetComponent<Button>()?.onClick?.Method == method)?.GetComponent<Button>();
+                if (button != null && !button.enabled)
+                {
+                    Debug.Log("The button is disabled: " + target);
                     return;
                 }
                 ParameterInfo[] parameters = method.GetParameters();

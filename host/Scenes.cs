@@ -156,7 +156,7 @@ public static class Scenes
         UnlockManager shop = Make<UnlockManager>("UnlockManager");
         Fill(shop, 4f);
         shop.BuyText.text = "Buy";
-        shop.BuyText.gameObject.AddComponent<Button>();
+        shop.BuyText.gameObject.AddComponent<Button>().onClick = shop.MakePurchase;
         shop.currencySign = Make<Image>("currencySign", 3f, 7f).gameObject;
         shop.itemArt = Make<Image>("itemArt", 9f, 6f).gameObject;
         shop.GarlicBread = Item("Garlic Bread", 20, "A paddle baked golden.");

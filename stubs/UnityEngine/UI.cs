@@ -24,6 +24,8 @@ namespace UnityEngine.UI
 
     public class Button : Behaviour
     {
+        // The method that the scene wires to a click; while the Button is disabled a click does nothing.
+        public System.Action onClick;
     }
 }
 

@@ -71,8 +71,13 @@ public class MenuTests : HostTest
     [Fact]
     public void BuyingTakesThePriceAndUnlocksTheSkinForOptions()
     {
-        Save(new PlayerData { totalMoney = 100 });
-        Start("wait 4.2\npress LevelManager.Loadlevel 01c Shop\nwait 0.1\npress UnlockManager.ItemClicked 2\nwait 0.1");
+        // Stone Paddle is owned from the save: its disabled Buy button charges nothing.
+        Save(new PlayerData { totalMoney = 100, p04 = true });
+        Start("wait 4.2\npress LevelManager.Loadlevel 01c Shop\nwait 0.1\npress UnlockManager.ItemClicked 3\nwait 0.1");
+        Play("press UnlockManager.MakePurchase\nwait 0.1");
+        Assert.Equal(100, Find<GameController>().totalBalance);
+        Assert.Contains("The button is disabled", log.ToString());
+        Play("press UnlockManager.ItemClicked 2\nwait 0.1");
         Assert.Equal("Binary Paddle", TextOf("NameText"));
         Assert.Equal("A paddle of ones and zeros.", TextOf("DescriptionText"));
         Assert.Equal("40", TextOf("CostText"));

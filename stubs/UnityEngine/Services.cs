@@ -130,13 +130,15 @@ namespace UnityEngine
 
         static Dictionary<string, (string kind, string value)> Prefs()
         {
-            if (prefs == null || loadedFrom != FilePath)
+            // The folder is looked up once a call, as the environment may point it elsewhere.
+            string path = FilePath;
+            if (prefs == null || loadedFrom != path)
             {
                 prefs = new Dictionary<string, (string, string)>();
-                loadedFrom = FilePath;
-                if (File.Exists(FilePath))
+                loadedFrom = path;
+                if (File.Exists(path))
                 {
-                    foreach (string line in File.ReadAllLines(FilePath))
+                    foreach (string line in File.ReadAllLines(path))
                     {
                         string[] parts = line.Split(' ');
                         prefs[parts[1]] = (parts[0], parts[2]);
@@ -159,7 +161,7 @@ namespace UnityEngine
             {
                 lines.Add(pref.Value.kind + " " + pref.Key + " " + pref.Value.value);
             }
-            File.WriteAllLines(FilePath, lines);
+            File.WriteAllLines(loadedFrom, lines);
         }
 
         static string Get(string kind, string key)

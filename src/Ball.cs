@@ -59,6 +59,7 @@ public class Ball : MonoBehaviour
         CheckColorSetting();
         CheckPowerUp();
         DifficultySettings();
+        CheckLaunch();
 
         // vectorX and vectorY are only computed here and are not read within this class.
         vectorX = transform.position.x + paddleToBallVector.x;
@@ -99,13 +100,13 @@ public class Ball : MonoBehaviour
         if (unlockables.colorChangeMode == true)
         {
             renderer.startColor = game.selectedColor;
-            renderer.material.SetTexture("_MainText", tintableTrail);
+            renderer.material.SetTexture("_MainTex", tintableTrail);
             renderer.material.SetColor("_TintColor", game.selectedColor);
         }
         else if (unlockables.colorChangeMode == false)
         {
             renderer.startColor = game.defaultColor;
-            renderer.material.SetTexture("_MainText", defaultTrail);
+            renderer.material.SetTexture("_MainTex", defaultTrail);
         }
     }
 
@@ -130,8 +131,9 @@ public class Ball : MonoBehaviour
 
     /// <summary>
     /// Launch input is read from the active control type only: 0 mouse, 1 keyboard, 2 gamepad.
+    /// It is read each frame, as a press lasts one frame.
     /// </summary>
-    private void FixedUpdate()
+    private void CheckLaunch()
     {
         //launch the ball
         if (gamePad.controlType == 0)

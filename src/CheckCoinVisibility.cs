@@ -6,8 +6,6 @@ public class CheckCoinVisibility : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Holds only the first Coin found, so any coin entering the area marks that one coin as
-        // visible.
         coin = FindObjectOfType<Coin>();
     }
 
@@ -23,10 +21,10 @@ public class CheckCoinVisibility : MonoBehaviour
 
         GameObject objectCollided = collision.gameObject;
 
-        // Any object carrying a Coin counts, not only the cached one.
+        // The coin inside the area is the one marked visible.
         if (objectCollided.GetComponent<Coin>())
         {
-            coin.withinCamera = true;
+            objectCollided.GetComponent<Coin>().withinCamera = true;
         }
 
     }

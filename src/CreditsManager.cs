@@ -19,9 +19,8 @@ public class CreditsManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Each frame moves the text one step above this object's position, not its own, so the
-        // offset does not accumulate unless this object moves.
-        creditBox = new Vector3(transform.position.x, transform.position.y + speed * Time.deltaTime, 0.0f);
+        // Each frame moves the text one step above its own position.
+        creditBox = new Vector3(credits.transform.position.x, credits.transform.position.y + speed * Time.deltaTime, 0.0f);
         credits.transform.position = creditBox;
     }
 

@@ -129,8 +129,12 @@ public class GameController : MonoBehaviour
 
         if (Input.GetKeyDown(KeyCode.W))
         {
+            // Only the main game has a ScoreAnimator.
             ScoreAnimator scoreAnimator = FindObjectOfType<ScoreAnimator>();
-            scoreAnimator.GameWon();
+            if (scoreAnimator != null)
+            {
+                scoreAnimator.GameWon();
+            }
         }
 
         CheckDifficultySetting();

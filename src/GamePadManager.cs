@@ -50,8 +50,7 @@ public class GamePadManager : MonoBehaviour
     {
         CheckForGamePad();
 
-        // noGamepad is only ever cleared here, never set back to true, so it stays false once a
-        // pad is seen.
+        // noGamepad is cleared while a pad is seen and set again once none is.
         if (Xbox_360_Controller == 1)
         {
             noGamepad = false;
@@ -70,6 +69,7 @@ public class GamePadManager : MonoBehaviour
         }
         else
         {
+            noGamepad = true;
             Debug.Log("No Gamepad Detected");
         }
 
@@ -77,9 +77,13 @@ public class GamePadManager : MonoBehaviour
 
     private void CheckForGamePad()
     {
-        // Unplugged pads can remain in this list as empty names, which the zero-length case treats
-        // as no pad.
+        // Unplugged pads can remain in this list as empty names, which leave the flags as they are;
+        // with no named pad in the list, no flag is set.
         string[] temp = Input.GetJoystickNames();
+        Generic_GamePad = 0;
+        Xbox_360_Controller = 0;
+        Xbox_One_Controller = 0;
+        PS4_Controller = 0;
         for (int i = 0; i < temp.Length; ++i)
         {
             DetectedGamepad = temp[i]; // easy to remember way of setting the controller being checked.
@@ -117,15 +121,6 @@ public class GamePadManager : MonoBehaviour
             {
                 print("Generic Controller Detected");
                 Generic_GamePad = 1;
-                Xbox_360_Controller = 0;
-                Xbox_One_Controller = 0;
-                PS4_Controller = 0;
-            }
-
-            // Each entry resets the flags, so the last entry in the list decides the detected pad.
-            if (temp[i].Length == 0)
-            {
-                Generic_GamePad = 0;
                 Xbox_360_Controller = 0;
                 Xbox_One_Controller = 0;
                 PS4_Controller = 0;

@@ -93,9 +93,6 @@ public class MusicPlayer : MonoBehaviour
 
     public void ChangeVolume(float _volume)
     {
-        // The argument is overwritten by the saved setting, so the slider value passed in never
-        // reaches the audio source.
-        _volume = PlayerPrefsManager.GetMasterVolume();
         music.volume = _volume;
     }
 }

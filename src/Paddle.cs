@@ -156,9 +156,11 @@ public class Paddle : MonoBehaviour
 
     /// <summary>
     /// Keyboard and gamepad moves also run here, so they happen in both Update and FixedUpdate.
+    /// The pad's velocity is cleared first, so it lasts only while the pad moves the paddle.
     /// </summary>
     private void FixedUpdate()
     {
+        GetComponent<Rigidbody2D>().velocity = new Vector2(0f, 0f);
         if(!autoPlay)
         {
             if (gamePad.controlType == 1)
@@ -236,8 +238,8 @@ public class Paddle : MonoBehaviour
 
             float inputForce = Input.GetAxis("Horizontal");
             float moveSpeed = 15f;
-            // Moves through the Rigidbody2D velocity rather than the transform. The velocity is
-            // not zeroed when control is lost, which is why InitializeDestroy zeroes it.
+            // Moves through the Rigidbody2D velocity rather than the transform; FixedUpdate clears
+            // it when the pad or the control is gone.
             GetComponent<Rigidbody2D>().velocity = new Vector2((inputForce * moveSpeed), 0f);
         }
     }

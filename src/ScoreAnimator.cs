@@ -56,12 +56,12 @@ public class ScoreAnimator : MonoBehaviour
     {
         game = FindObjectOfType<GameController>();
         levelManager = FindObjectOfType<LevelManager>();
-        UpdateScore();
         // Run state is reset at scene start. score and money live on GameController, so they would
         // otherwise carry over between runs.
         lives = game.startingTries;
         game.money = 0;
         game.score = 0;
+        UpdateScore();
         // For the first 0.2 s, Update keeps forcing lives back to startingTries. After that,
         // losses are counted.
         Invoke("WhyDoINeedThis", .2f);

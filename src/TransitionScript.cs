@@ -51,8 +51,8 @@ public class TransitionScript : MonoBehaviour
         if(transitionIn)
         {
             float fadeinLerp = Time.deltaTime / fadeInTime;
-            // Alpha goes below 0 and above 1 over time, because it is never clamped.
-            currentColor.a -= fadeinLerp;
+            // Alpha is held to 0..1, so that a later fade-out starts from a clear panel.
+            currentColor.a = Mathf.Clamp(currentColor.a - fadeinLerp, 0f, 1f);
 
             transPanel.color = currentColor;
         }
@@ -60,7 +60,7 @@ public class TransitionScript : MonoBehaviour
         else if(transitionOut)
         {
             float fadeoutLerp = Time.deltaTime / fadeOutTime;
-            currentColor.a += fadeoutLerp;
+            currentColor.a = Mathf.Clamp(currentColor.a + fadeoutLerp, 0f, 1f);
 
             transPanel.color = currentColor;
         }
@@ -71,9 +71,7 @@ public class TransitionScript : MonoBehaviour
             gameObject.SetActive(false);
         }
 
-        // Alpha never gets near 255, so this is true on every frame of a fade-out and schedules
-        // MoveAlong again each frame.
-        if(transitionOut == true && currentColor.a < 255)
+        if(transitionOut == true && currentColor.a >= 1)
         {
             Debug.Log("Transition out has completed and alpha is 1");
             Invoke("MoveAlong", 3f);

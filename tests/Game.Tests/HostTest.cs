@@ -54,7 +54,7 @@ public abstract class HostTest : IDisposable
     /// </summary>
     protected void StartGame(string lines = "")
     {
-        Start("wait 4.2\npress LoadingImage.GameIsLoading\nwait 1.1\n" + lines);
+        Start("wait 4.7\npress LoadingImage.GameIsLoading\nwait 1.1\n" + lines);
         Assert.Equal("02 MainGame", Scene);
     }
 

@@ -5,13 +5,15 @@ using Xunit;
 
 public class MenuTests : HostTest
 {
-    const string ToOptions = "wait 4.2\npress LevelManager.Loadlevel 01b Options\nwait 0.1\n";
+    const string ToOptions = "wait 4.7\npress LevelManager.Loadlevel 01b Options\nwait 0.1\n";
 
     [Fact]
     public void OptionsAreSavedAndReadAtTheNextStart()
     {
         Start(ToOptions + "slider volumeSlider 0.45\nslider difficultySlider 4\npress OptionsController.ControlRightArrow\npress OptionsController.ControlRightArrow\nwait 0.1");
         Assert.Equal("45%", TextOf("percentText"));
+        // The music follows the slider before it is saved.
+        Assert.Equal(0.45f, Find<MusicPlayer>().GetComponent<AudioSource>().volume);
         Assert.Equal("Masochist", TextOf("difficultyLevel"));
         Assert.Equal(Color.red, Get<Text>("difficultyLevel").color);
         Assert.Equal("Keyboard", TextOf("controlText"));
@@ -73,7 +75,7 @@ public class MenuTests : HostTest
     {
         // Stone Paddle is owned from the save: its disabled Buy button charges nothing.
         Save(new PlayerData { totalMoney = 100, p04 = true });
-        Start("wait 4.2\npress LevelManager.Loadlevel 01c Shop\nwait 0.1\npress UnlockManager.ItemClicked 3\nwait 0.1");
+        Start("wait 4.7\npress LevelManager.Loadlevel 01c Shop\nwait 0.1\npress UnlockManager.ItemClicked 3\nwait 0.1");
         Play("press UnlockManager.MakePurchase\nwait 0.1");
         Assert.Equal(100, Find<GameController>().totalBalance);
         Assert.Contains("The button is disabled", log.ToString());
@@ -102,12 +104,12 @@ public class MenuTests : HostTest
     [Fact]
     public void CreditsRiseAtTheirSpeedAndReturnToTheMenu()
     {
-        Start("wait 4.2\npress LevelManager.Loadlevel \"04 Credits\"\nwait 0.1");
+        Start("wait 4.7\npress LevelManager.Loadlevel \"04 Credits\"\nwait 0.1");
         Transform credits = GameObject.Find("credits").transform;
         float y = credits.position.y;
         Play("wait 1");
         Assert.Equal(y + Find<CreditsManager>().speed, credits.position.y, 2);
-        Play("wait 7");
+        Play("wait 11");
         Assert.Equal("01a Start", Scene);
     }
 

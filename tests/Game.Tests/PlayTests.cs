@@ -22,6 +22,15 @@ public class PlayTests : HostTest
         Assert.NotNull(GameObject.Find("Dust(Clone)"));
         Assert.Equal(200, Find<GameController>().score);
         Assert.Equal("2", TextOf("HundredThousanth"));
+
+        // Only the coin inside the camera's area is marked visible.
+        Play("contact \"Camera Area\" \"coin 1-2\"\nwait 0.05");
+        Assert.True(Get<Coin>("coin 1-2").withinCamera);
+        Assert.False(Get<Coin>("unbreakable coin").withinCamera);
+
+        // A new run starts with the HUD at zero.
+        Play("press LevelManager.Loadlevel \"02 MainGame\"\nwait 0.1");
+        Assert.Equal("0", TextOf("HundredThousanth"));
     }
 
     [Fact]
@@ -44,6 +53,12 @@ public class PlayTests : HostTest
         Assert.True(paddle.transform.position.x < x - 1f);
         Play("fire\nwait 0.1");
         Assert.True(ball.hasStarted);
+
+        // Switched to the keyboard while the pad pushes right, the paddle stops where it is.
+        Play("axis 1\nwait 0.2\nkey Alpha2\nwait 0.05");
+        x = paddle.transform.position.x;
+        Play("wait 0.2");
+        Assert.Equal(x, paddle.transform.position.x, 2);
     }
 
     [Fact]

@@ -37,7 +37,7 @@ public class ResultsTests : HostTest
         for (int difficulty = 1; difficulty <= 4; difficulty++)
         {
             PlayerPrefsManager.SetDifficulty(difficulty);
-            Start("wait 4.2");
+            Start("wait 4.7");
             Find<GameController>().score = 1001;
             Play("press LevelManager.Loadlevel 03b Win\nwait 0.1");
             Assert.Equal(labels[difficulty - 1], TextOf("Bonus_txt"));
@@ -49,7 +49,7 @@ public class ResultsTests : HostTest
     public void TheTableShowsTheRunsTotalAmongThePlaceholders()
     {
         PlayerPrefsManager.SetDifficulty(1f);
-        Start("wait 4.2");
+        Start("wait 4.7");
         Find<GameController>().score = 1234;
         Play("press LevelManager.Loadlevel 03b Win\nwait 0.1\npress ResultsManager.BackToStart\nwait 0.1");
         Assert.Equal("01a Start", Scene);
@@ -67,7 +67,7 @@ public class ResultsTests : HostTest
     [Fact]
     public void ANewTotalTakesThePlaceItBeatsAndTheLowerOnesMoveDown()
     {
-        Start("wait 4.2");
+        Start("wait 4.7");
         GameController game = Find<GameController>();
         foreach (int total in new[] { 300, 500, 400, 400, 100, 50, 0 })
         {
@@ -86,7 +86,7 @@ public class ResultsTests : HostTest
     public void DeleteRemovesTheSaveThatSaveWrites()
     {
         Save(new PlayerData { totalMoney = 50 });
-        Start("wait 4.2\npress GameController.Delete");
+        Start("wait 4.7\npress GameController.Delete");
         Assert.False(File.Exists(SavePath));
         Start("wait 0.1");
         Assert.Equal(0, Find<GameController>().totalBalance);

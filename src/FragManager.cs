@@ -11,7 +11,7 @@ public class FragManager : MonoBehaviour
     /// <summary>
     /// Records the index of the hit sprite last shown.
     /// </summary>
-    public int whatTheFuckFrameAreYouOn;
+    public int currentFrame;
 
     // Use this for initialization
     void Start()
@@ -53,7 +53,7 @@ public class FragManager : MonoBehaviour
     public void LoadSprites(int index) // Shows the sprite matching the number of hits taken.
     {
         int spriteIndex = index;
-        whatTheFuckFrameAreYouOn = spriteIndex;
+        currentFrame = spriteIndex;
         Debug.Log(spriteIndex);
 
         if (index == 0)

@@ -79,21 +79,21 @@ public class GamePadManager : MonoBehaviour
     {
         // Unplugged pads can remain in this list as empty names, which leave the flags as they are;
         // with no named pad in the list, no flag is set.
-        string[] temp = Input.GetJoystickNames();
+        string[] joystickNames = Input.GetJoystickNames();
         Generic_GamePad = 0;
         Xbox_360_Controller = 0;
         Xbox_One_Controller = 0;
         PS4_Controller = 0;
-        for (int i = 0; i < temp.Length; ++i)
+        for (int i = 0; i < joystickNames.Length; ++i)
         {
-            DetectedGamepad = temp[i]; // easy to remember way of setting the controller being checked.
+            DetectedGamepad = joystickNames[i]; // easy to remember way of setting the controller being checked.
 
             // Pads are recognised by the length of their reported name: 19 as PS4, 33 as Xbox One,
             // 51 as Xbox 360, any other non-empty length as generic.
-            print(temp[i].Length); // checks string of gamepad being used, known ones are below - PS4 is 19, XB1 is 33, 360 is 51.
+            print(joystickNames[i].Length); // checks string of gamepad being used, known ones are below - PS4 is 19, XB1 is 33, 360 is 51.
                                    //If controller is PS4
 
-            if (temp[i].Length == 19)
+            if (joystickNames[i].Length == 19)
             {
                 print("PS4 Controller Detected");
                 PS4_Controller = 1;
@@ -101,7 +101,7 @@ public class GamePadManager : MonoBehaviour
                 Xbox_One_Controller = 0;
                 Generic_GamePad = 0;
             }
-            if (temp[i].Length == 33)
+            if (joystickNames[i].Length == 33)
             {
                 print("Xbox One Controller Detected");
                 Xbox_One_Controller = 1;
@@ -109,7 +109,7 @@ public class GamePadManager : MonoBehaviour
                 PS4_Controller = 0;
                 Generic_GamePad = 0;
             }
-            if (temp[i].Length == 51)
+            if (joystickNames[i].Length == 51)
             {
                 print("Xbox 360 Controller Detected");
                 Xbox_360_Controller = 1;
@@ -117,7 +117,7 @@ public class GamePadManager : MonoBehaviour
                 PS4_Controller = 0;
                 Generic_GamePad = 0;
             }
-            if (temp[i].Length != 0 && temp[i].Length != 19 && temp[i].Length != 33 && temp[i].Length != 51)
+            if (joystickNames[i].Length != 0 && joystickNames[i].Length != 19 && joystickNames[i].Length != 33 && joystickNames[i].Length != 51)
             {
                 print("Generic Controller Detected");
                 Generic_GamePad = 1;

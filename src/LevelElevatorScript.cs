@@ -12,7 +12,7 @@ public class LevelElevatorScript : MonoBehaviour {
 
     public float maxValueY;
     public float currentPosition;
-    float xContraint;
+    float xConstraint;
     float zConstraint;
     public bool movetoNextLevel;
     public bool inProgress;
@@ -25,7 +25,7 @@ public class LevelElevatorScript : MonoBehaviour {
         maxValueY = defaultValueY;
         movetoNextLevel = false;
         currentPosition = transform.position.y;
-        xContraint = transform.position.x;
+        xConstraint = transform.position.x;
         zConstraint = transform.position.z;
 
 	}
@@ -35,7 +35,7 @@ public class LevelElevatorScript : MonoBehaviour {
 
         // Position is rebuilt from the stored values every frame, so anything else that moves this
         // transform is overwritten.
-        transform.position = new Vector3(xContraint, currentPosition, zConstraint);
+        transform.position = new Vector3(xConstraint, currentPosition, zConstraint);
 
         if (movetoNextLevel)
         {

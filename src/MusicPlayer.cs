@@ -91,8 +91,8 @@ public class MusicPlayer : MonoBehaviour
     }
 
 
-    public void ChangeVolume(float _volume)
+    public void ChangeVolume(float volume)
     {
-        music.volume = _volume;
+        music.volume = volume;
     }
 }

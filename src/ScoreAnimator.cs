@@ -64,7 +64,7 @@ public class ScoreAnimator : MonoBehaviour
         UpdateScore();
         // For the first 0.2 s, Update keeps forcing lives back to startingTries. After that,
         // losses are counted.
-        Invoke("WhyDoINeedThis", .2f);
+        Invoke("MarkLivesSet", .2f);
 
 
         Debug.Log("Lives at start: " + lives + "- starting lives should be: " + game.startingTries);
@@ -148,7 +148,7 @@ public class ScoreAnimator : MonoBehaviour
         tries.text = lives.ToString();
     }
 
-    private void WhyDoINeedThis()
+    private void MarkLivesSet()
     {
         hasBeenSet = true;
     }

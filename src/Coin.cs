@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Coin : MonoBehaviour
 {
-    // Part 1: Handling Hits
+    // Handling Hits
     public int maxHits = 0; // for the various coins that require * x hits to destroy
     public int timesHit = 0;
     public int scoreValue; // score added when the coin is destroyed
@@ -27,7 +27,7 @@ public class Coin : MonoBehaviour
     public GameObject gpu_Power;
 
 
-    // Part 2: Sprite and Debris Handling
+    // Sprite and Debris Handling
     public string coinObj; // name of the coin, passed to the frag manager when spawning debris
     private FragManager fragManager; // Handles the sprites
     private ScoreAnimator scoreAnimator; // updates the score
@@ -172,9 +172,7 @@ public class Coin : MonoBehaviour
         }
         else if (rareItemChance == 15)
         {
-            {
-                Instantiate(gpu_Power, transform.position, Quaternion.identity);
-            }
+            Instantiate(gpu_Power, transform.position, Quaternion.identity);
         }
     }
 

@@ -52,17 +52,16 @@ public class FragManager : MonoBehaviour
 
     public void LoadSprites(int index) // Shows the sprite matching the number of hits taken.
     {
-        int spriteIndex = index;
-        currentFrame = spriteIndex;
-        Debug.Log(spriteIndex);
+        currentFrame = index;
+        Debug.Log(index);
 
         if (index == 0)
         {
             _spriteRenderer.sprite = hitSprites[0];
         }
-        else if (hitSprites[spriteIndex])
+        else if (hitSprites[index])
         {
-            _spriteRenderer.sprite = hitSprites[spriteIndex];
+            _spriteRenderer.sprite = hitSprites[index];
         }
         else
         {

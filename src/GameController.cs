@@ -297,7 +297,7 @@ public class GameController : MonoBehaviour
             unlockables.unlocks[16] = data.colorChange;
 
         }
-        else if (!File.Exists(Application.persistentDataPath + ("/player.json")))
+        else if (!File.Exists(Application.persistentDataPath + "/player.json"))
         {
             Debug.Log("Could not find file, did not load.");
         }

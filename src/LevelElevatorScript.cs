@@ -41,9 +41,7 @@ public class LevelElevatorScript : MonoBehaviour {
         {
             
            
-            Vector3 currentVector = transform.position;
-
-            if (currentVector.y< maxValueY)
+            if (transform.position.y < maxValueY)
             {
                 gears.ReleaseBrake();
                 inProgress = true;

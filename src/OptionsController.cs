@@ -178,8 +178,8 @@ public class OptionsController : MonoBehaviour {
 
 
         //ustawienia ogolne 
-        percentage = Mathf.RoundToInt((volumeSlider.value) / (1f) * 100);
-        percentText.text = (percentage).ToString() + "%";
+        percentage = Mathf.RoundToInt(volumeSlider.value * 100);
+        percentText.text = percentage.ToString() + "%";
 
         CheckDifficulty();
         CheckControlType();
@@ -296,7 +296,7 @@ public class OptionsController : MonoBehaviour {
             selectedColor.b = blue;
             selectedColor.a = 1f;
             
-            colorPanel.GetComponent<Image>().color = selectedColor;
+            colorPanel.color = selectedColor;
         }
         else if (unlockables.colorChangeMode == false)
         {
@@ -311,15 +311,14 @@ public class OptionsController : MonoBehaviour {
             blueSlider.enabled = !isActiveAndEnabled;
 
             // Only the first Image under the red slider is greyed.
-            Image img = redSlider.gameObject.GetComponentInChildren<Image>();
-            img.GetComponent<Image>().color = Color.gray;
+            redSlider.gameObject.GetComponentInChildren<Image>().color = Color.gray;
 
             Red.text = "";
             Green.text = "";
             Blue.text = "";
 
             selectedColor = defaultColor;
-            colorPanel.GetComponent<Image>().color = selectedColor;
+            colorPanel.color = selectedColor;
         }      
         
     }

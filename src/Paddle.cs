@@ -240,7 +240,7 @@ public class Paddle : MonoBehaviour
             float moveSpeed = 15f;
             // Moves through the Rigidbody2D velocity rather than the transform; FixedUpdate clears
             // it when the pad or the control is gone.
-            GetComponent<Rigidbody2D>().velocity = new Vector2((inputForce * moveSpeed), 0f);
+            GetComponent<Rigidbody2D>().velocity = new Vector2(inputForce * moveSpeed, 0f);
         }
     }
 

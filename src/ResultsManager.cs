@@ -131,8 +131,8 @@ public class ResultsManager : MonoBehaviour
         Millionth.text = million.ToString();
         TenMillionth.text = tenmillion.ToString();
         // The top two digits are always shown as zero.
-        HundredMillionth.text = (0).ToString();
-        Billionth.text = (0).ToString();
+        HundredMillionth.text = "0";
+        Billionth.text = "0";
 
         T_One.text = t_one.ToString();
         T_Tenth.text = t_ten.ToString();
@@ -142,8 +142,8 @@ public class ResultsManager : MonoBehaviour
         T_HundredThousanth.text = t_hundredthousand.ToString();
         T_Millionth.text = t_million.ToString();
         T_TenMillionth.text = t_tenmillion.ToString();
-        T_HundredMillionth.text = (0).ToString();
-        T_Billionth.text = (0).ToString();
+        T_HundredMillionth.text = "0";
+        T_Billionth.text = "0";
 
         Floor_txt.text = game.lastLevel.ToString();
         if (game.difficultySetting == 1)

@@ -135,8 +135,8 @@ public class ScoreAnimator : MonoBehaviour
         HundredThousanth.text = hundred.ToString();
         Millionth.text = ten.ToString();
         TenMillionth.text = one.ToString();
-        HundredMillionth.text = (0).ToString();
-        Billionth.text = (0).ToString();
+        HundredMillionth.text = "0";
+        Billionth.text = "0";
 
         Money_One.text = one_m.ToString();
         Money_Ten.text = ten_m.ToString();

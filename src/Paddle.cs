@@ -27,7 +27,7 @@ public class Paddle : MonoBehaviour
     private Ball ball;
     private LevelElevatorScript elevator;
     private GamePadManager gamePad;
-    private ScoreAnimator tries;
+    private ScoreAnimator scoreAnimator;
     private GameController game;
     private Animator paddleAnim;
     public GameObject reflection;
@@ -46,7 +46,7 @@ public class Paddle : MonoBehaviour
     {
         ball = FindObjectOfType<Ball>();
         elevator = FindObjectOfType<LevelElevatorScript>();
-        tries = FindObjectOfType<ScoreAnimator>();
+        scoreAnimator = FindObjectOfType<ScoreAnimator>();
         gamePad = FindObjectOfType<GamePadManager>();
         game = FindObjectOfType<GameController>();
         explosion = GetComponent<ParticleSystem>();
@@ -277,30 +277,30 @@ public class Paddle : MonoBehaviour
         explosion.Play();
         paddleExplode.Play();
         
-        if (tries.lives > 0)
+        if (scoreAnimator.lives > 0)
         {
-                tries.lives-=1;
-                tries.UpdateLives();
+                scoreAnimator.lives-=1;
+                scoreAnimator.UpdateLives();
                 Invoke("RestorePaddle", 2f);
         }
-        else if(tries.lives == 0)
+        else if(scoreAnimator.lives == 0)
         {
-                tries.GameEnded();
+                scoreAnimator.GameEnded();
         }
     }
 
     public void RestorePaddle()
     {
-        if(tries.lives > 0)
+        if(scoreAnimator.lives > 0)
         {
             paddleAnim.Play("p_rebuild");
         }
 
         // Reached only when the last try was spent in DestroyPaddle. The rebuild is held back 4 s
         // so the hold message can play first.
-        if(tries.lives == 0)
+        if(scoreAnimator.lives == 0)
         {
-            tries.Hodl();
+            scoreAnimator.Hodl();
             Invoke("HodlRestore", 4f);
         }
     }
@@ -329,7 +329,7 @@ public class Paddle : MonoBehaviour
 
     public void TriggerEndText()
     {
-        tries.eventAnim.Play("game_won_appears");
+        scoreAnimator.eventAnim.Play("game_won_appears");
         Invoke("EndGame", 3.3f);
     }
 
